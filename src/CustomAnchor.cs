@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class CustomAnchor : MonoBehaviour {
+
+	//width and height of reference RectTransform will determine the size of this gameObject
+	//enter a value from 0-1 to change the proportion in which the width and height should be relatively sized
+	//horizontal and vertical position of reference RectTransform will determine the position of this gameObject
+
+	RectTransform currentRT;
+
+	[Header("Position")]
+	public RectTransform positionReference;
+
+	[Header("Dimensions")]
+	public RectTransform widthReference;
+	public RectTransform heightReference;
+	public float widthFactor = 1f;
+	public float heightFactor = 1f;
+
+	void Awake(){
+		currentRT = gameObject.GetComponent<RectTransform> ();
+	}
+
+
+	/// <summary>
+	/// Runs in LateUpdate so it follows reference rects after they change this frame.
+	/// </summary>
+	void LateUpdate () {
+		if (positionReference != null) {
+			currentRT.position = positionReference.position;
+		}
+
+		// With no reference, the factor applies to this rect's own size again every frame: 100
+		// wide at 0.5 becomes 50, then 25.
+		float finalWidth = widthReference != null ? widthReference.sizeDelta.x * widthFactor : currentRT.sizeDelta.x * widthFactor;
+		float finalHeight = heightReference != null ? heightReference.sizeDelta.y * heightFactor : currentRT.sizeDelta.y * heightFactor;
+
+		currentRT.sizeDelta = new Vector2 (finalWidth, finalHeight);
+
+	}
+}

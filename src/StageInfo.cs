@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "StageInfo", menuName = "CustomScriptables/StageInfo", order = 5)]
+public class StageInfo : ScriptableObject {
+    public string id;
+    public string stageName;
+    public string sceneName;
+    /// <summary>
+    /// Shown with a + sign by CurrentStageRankSetter.
+    /// </summary>
+    public int rankRequired;
+    public Sprite icon;
+    public Sprite logo;
+    public List<ItemInfo> unlockedItems;
+    public List<CardInfo> unlockedCards;
+    public Difficulties difficulty;
+
+	public enum Difficulties 
+	{
+		Easy, 
+		Medium, 
+		Hard
+	}
+}
