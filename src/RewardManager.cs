@@ -92,7 +92,7 @@ public class RewardManager : MonoBehaviour {
 		foreach (SlotManager slot in SlotManager.slotList) {
 			if (rewardData.pack == null)
 				break;
-			if (slot.slotState == SlotManager.SlotStates.Empty) {
+			if (slot.slotState == SlotManager.slotStates.Empty) {
 				rewardData.extraCoins = 0;
 				slot.FillSlot (rewardData.pack);
 				rewardData.packSaved = true;
