@@ -139,8 +139,8 @@ public static class GuiManager {
     public static void CheckLevelUp() {
         int nextLevel = CalculateRequirePx(playerLevel + 1);
         if (playerPx >= nextLevel) {
-            playerPx -= nextLevel;
             playerLevel++;
+            playerPx -= nextLevel;
         }
     }
 
