@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using ControlFreak2;
 using System.Linq;
 using EasyMobile;
 using UnityEngine;
@@ -35,7 +37,7 @@ public abstract class GameTest : IDisposable
         managers.AddComponent<Adman>();
         MsgManager msgManager = managers.AddComponent<MsgManager>();
         msgManager.popUp = Scene.Obj("MsgPopUp", root, false);
-        msg = Scene.Add<Text>("Msg", msgManager.popUp);
+        msgManager.msgText = msg = Scene.Add<Text>("Msg", msgManager.popUp);
         CoinsPanels panels = managers.AddComponent<CoinsPanels>();
         panels.coinsPanel = coinsPanel = Scene.Obj("CoinsPanel", root, false);
         panels.hardCoinsPanel = orbsPanel = Scene.Obj("OrbsPanel", root, false);
@@ -56,6 +58,38 @@ public abstract class GameTest : IDisposable
     {
         button.onClick.Invoke();
         return button;
+    }
+
+    /// <summary>A card view: level, icon, type, bar (in its frame) and amount.</summary>
+    protected static CardSetter Card(string name, GameObject parent, bool active = true)
+    {
+        CardSetter card = Scene.Obj(name, parent, active).AddComponent<CardSetter>();
+        card.level = Scene.Add<Text>("Level", card.gameObject);
+        card.icon = Scene.Add<Image>("Icon", card.gameObject);
+        card.cardName = Scene.Add<Text>("Type", card.gameObject);
+        card.bar = Scene.Add<Image>("Bar", Scene.Obj("BarFrame", card.gameObject));
+        card.amount = Scene.Add<Text>("Amount", card.gameObject);
+        return card;
+    }
+
+    /// <summary>The championship panel and the battle's skill buttons, one per card type.</summary>
+    protected StageSetter Championship(out List<SkillSetter> skills)
+    {
+        StageSetter stage = Scene.Add<StageSetter>("Championship", root);
+        stage.loadingPanel = Scene.Obj("Loading", root, false);
+        stage.stageName = Scene.Add<Text>("StageName", stage.gameObject);
+        stage.stageLogo = Scene.Add<Image>("StageLogo", stage.gameObject);
+        stage.stageIcon = Scene.Add<Image>("StageIcon", stage.gameObject);
+        skills = new List<SkillSetter>();
+        foreach (CardInfo.cardTypes type in Enum.GetValues(typeof(CardInfo.cardTypes)))
+        {
+            SkillSetter skill = Scene.Add<SkillSetter>("Skill" + type, root, typeof(TouchButtonSpriteAnimator));
+            skill.icon = skill.GetComponent<TouchButtonSpriteAnimator>();
+            skill.level = Scene.Add<Text>("Level", skill.gameObject);
+            skill.type = type;
+            skills.Add(skill);
+        }
+        return stage;
     }
 
     protected static Sprite Art(string name) { return Resources.Load<Sprite>("UIReferences/" + name); }
