@@ -63,7 +63,7 @@ public class SlotPopUpSetter : MonoBehaviour
         // The action button exists only for Claim ("Open") and Start ("Start"). Open-now appears
         // only while Working.
         actionButton.gameObject.SetActive(slot.slotState == SlotManager.slotStates.Claim || slot.slotState == SlotManager.slotStates.Start);
-        actionButton.GetComponentInChildren<Text>().text = slot.slotState == SlotManager.slotStates.Claim ? "Open" : "Start";
+        actionButton.GetComponentInChildren<Text>(true).text = slot.slotState == SlotManager.slotStates.Claim ? "Open" : "Start";
         openNowButton.transform.parent.gameObject.SetActive(slot.slotState == SlotManager.slotStates.Working);
         timeText.transform.parent.gameObject.SetActive(slot.slotState != SlotManager.slotStates.Claim);
 

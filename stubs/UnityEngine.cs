@@ -242,6 +242,8 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine)
         {
+            // As in Unity, an inactive object starts no coroutine.
+            if (!gameObject.activeInHierarchy) return null;
             var co = new Coroutine { owner = this, routine = routine };
             Host.coroutines.Add(co);
             co.Advance();
