@@ -198,4 +198,89 @@ public class ChestTests : GameTest
         GuiManager.EndGame(3);
         Assert.Equal(0, manager.gloryPoints);
     }
+
+    DailyRewardSetter daily;
+
+    void LaunchDaily(DateTime lastClaim)
+    {
+        Host.Reset();
+        if (lastClaim != DateTime.MinValue) SerializationManager.SaveFile("lastDailyClaim", lastClaim);
+        root = Scene.Obj("Scene");
+        root.AddComponent<AnalyticsManager>();
+        DailyRewardManager manager = root.AddComponent<DailyRewardManager>();
+        manager.days = 4;
+        manager.dailyRewardPanel = Scene.Obj("DailyPanel", root, false);
+        daily = manager.dailyRewardPanel.AddComponent<DailyRewardSetter>();
+        daily.codeRewards = new List<string> { "500Coins", "1000Coins", "10Gold", "Fighter" };
+        daily.buttons = daily.codeRewards.Select(c => Scene.Add<Button>(c, manager.dailyRewardPanel)).ToList();
+        daily.images = daily.buttons.Select(b => b.gameObject.AddComponent<Image>()).ToList();
+        daily.labels = daily.buttons.Select(b => Scene.Add<Text>("Label", b.gameObject)).ToList();
+        daily.sprOn = Art("ButtonGood");
+        daily.sprOff = Art("ButtonBad");
+        daily.failed = Scene.Obj("Failed", manager.dailyRewardPanel);
+        Play();
+    }
+
+    string Labels() { return string.Join(",", daily.labels.Where(l => l.gameObject.activeInHierarchy).Select(l => l.text)); }
+
+    [Fact]
+    public void DailyRewardIsGrantedOnceADayAndAMissedDayRestarts()
+    {
+        LaunchDaily(DateTime.MinValue);
+        Assert.True(daily.gameObject.activeSelf);
+        Assert.Equal("Claim", Labels());
+        Tap(daily.buttons[0]);
+        Assert.Equal(500, GuiManager.coins);
+        Assert.False(daily.gameObject.activeSelf);
+        daily.gameObject.SetActive(true);
+        Assert.Equal("Completed", Labels());
+        Assert.Same(Art("ButtonGood"), daily.images[0].sprite);
+        Tap(daily.buttons[0]);
+        Assert.Equal(500, GuiManager.coins);
+
+        foreach (int coins in new[] { 1500, 1500, 1500, 2000 })
+        {
+            LaunchDaily(DateTime.Today.AddDays(-1));
+            Tap(daily.buttons.Last(b => b.gameObject.activeSelf));
+            Assert.Equal(coins, GuiManager.coins);
+        }
+        Assert.Equal(10, GuiManager.hardCoins);
+        Assert.Single(new[] { "Frost", "Gale" }, f => Item(f).unlocked);
+
+        LaunchDaily(DateTime.Today.AddDays(-2));
+        Assert.Equal("Completed,Restart", Labels());
+        Assert.True(daily.failed.activeSelf);
+        Tap(daily.buttons[1]);
+        Assert.Equal("Claim", Labels());
+        Assert.False(daily.failed.activeSelf);
+        Tap(daily.buttons[0]);
+        Assert.Equal(2500, GuiManager.coins);
+    }
+
+    [Fact]
+    public void VideoRewardsActOnlyOnTheirOwnVideo()
+    {
+        root.AddComponent<ContentSetter>();
+        LimitedReward limited = root.AddComponent<LimitedReward>();
+        limited.pack = new List<BoosterPackInfo> { GuiManager.GetBoosterPackById("PackCommon") };
+        StageSetter stage = Championship(out _);
+        EnergyExtraReward energy = Scene.Add<EnergyExtraReward>("EnergyPanel", root);
+        energy.stage = stage;
+        Play();
+        Adman.instance.ShowRewardedAd();
+        Assert.Equal(new[] { 0, 0 }, new[] { GuiManager.coins, EnergySetter.energyAmount });
+        limited.ShowVideoReward();
+        Assert.InRange(GuiManager.coins, 20, 49);
+        Assert.Equal(4, Item("Ember").cards[0].amount);
+
+        energy.ShowVideoReward();
+        Assert.Equal(1, EnergySetter.energyAmount);
+        Assert.False(energy.gameObject.activeSelf);
+        Assert.True(stage.loadingPanel.activeSelf);
+        Host.Steps(19);
+        Assert.Null(UFE.GetPlayer1());
+        Host.Steps(2);
+        Assert.Equal("Ember(Clone)", UFE.GetPlayer1().name);
+        Assert.Equal(4, Item("Ember").cards[0].amount);
+    }
 }
