@@ -4,6 +4,7 @@ using ControlFreak2;
 using EasyMobile;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using Xunit;
 
@@ -153,5 +154,126 @@ public class MatchTests : GameTest
         end.music.clip = new AudioClip { name = "Time of Heroes_looped_short" };
         Host.Step();
         Assert.Equal((true, 0.5f), (end.music.loop, end.music.volume));
+    }
+
+    EndPanelSetter end;
+    EndPanelShower shower;
+    GameObject afterBattle;
+
+    void BuildMatchEnd()
+    {
+        Scene.Add<ResultData>("BattleGui", root);
+        RewardManager rewards = root.AddComponent<RewardManager>();
+        rewards.commonPack = GuiManager.GetBoosterPackById("PackCommon");
+        rewards.commonRate = rewards.rareRate = 100;
+        rewards.pxFactor = 20;
+        rewards.coinsFactor = 10;
+        rewards.hardCoinsFactor = 1;
+        rewards.rankFactor = 10;
+        GameObject slot = Scene.Obj("Slot0", root);
+        slot.AddComponent<ClockManager>();
+        slot.AddComponent<SlotManager>().slotId = "Slot0";
+        GameObject glory = Scene.Obj("GloryReward", root);
+        glory.AddComponent<ClockManager>();
+        glory.AddComponent<GloryRewardManager>().boosterPack = GuiManager.GetBoosterPackById("PackEpic");
+        shower = Scene.Add<EndPanelShower>("EndPanelShower", root);
+        shower.endPanel = Scene.Obj("EndPanel", root, false);
+        shower.input = Scene.Obj("Inputs", root);
+        end = shower.endPanel.AddComponent<EndPanelSetter>();
+        end.popUp = Scene.Obj("PopUp", shower.endPanel, false);
+        foreach (var field in typeof(EndPanelSetter).GetFields())
+        {
+            if (field.FieldType == typeof(Text)) field.SetValue(end, Scene.Add<Text>(field.Name, end.popUp));
+            if (field.FieldType == typeof(GameObject) && field.Name != "popUp") field.SetValue(end, Scene.Obj(field.Name, end.popUp));
+        }
+        end.extraCoinsText.transform.SetParent(end.resourcePack.transform);
+        end.stars = Enumerable.Range(0, 3).Select(i => Scene.Add<Toggle>("Star" + i, end.popUp)).ToList();
+        end.packIcon = Scene.Add<Image>("PackIcon", end.popUp);
+        end.button = Scene.Add<Button>("Continue", end.popUp);
+        afterBattle = Scene.Obj("AfterBattle", root, false);
+        afterBattle.AddComponent<DefaultVersusModeAfterBattleScreen>();
+        afterBattle.AddComponent<EndGameSetter>();
+        Scene.Add<MainMenuButtonSetter>("MainMenu", afterBattle, typeof(Button));
+        UFE.mainMenuScreen = Scene.Obj("UFEMainMenu", root, false);
+        Play();
+        GuiManager.currentGameMode = GuiManager.GameModes.Championship;
+    }
+
+    /// <summary>A match of the given round winners (1 or 2), then the after-battle screen.</summary>
+    void Fight(params int[] roundWinners)
+    {
+        GameObject battleGui = root.GetComponentInChildren<ResultData>().gameObject;
+        battleGui.SetActive(false);
+        battleGui.SetActive(true);
+        UFE.SetPlayer1(Item("Ember").character);
+        UFE.SetPlayer2(Item("Frost").character);
+        UFE.StartGame(0.5f);
+        CharacterInfo[] players = { null, UFE.GetPlayer1(), UFE.GetPlayer2() };
+        foreach (int w in roundWinners) UFE.FireRoundEnds(players[w], players[3 - w]);
+        UFE.FireGameEnds(players[roundWinners.Last()], players[3 - roundWinners.Last()]);
+        afterBattle.SetActive(true);
+        Host.Step();
+    }
+
+    string[] Shown() { return new[] { end.resourcePx, end.resourceRank, end.resourceCoins, end.resourceHardCoins, end.resourcePack, end.extraCoinsText.gameObject, end.advice.gameObject }.Where(g => g.activeInHierarchy).Select(g => g.name).ToArray(); }
+
+    [Fact]
+    public void AWonMatchPaysRewardsSavesThePackAndGoesBackToTheMenu()
+    {
+        GameServices.SignIn("Kim", null);
+        BuildMatchEnd();
+        Fight(2, 1, 1);
+        Assert.Equal(new[] { 2, 1, 1 }, new[] { ResultData.player1rounds, ResultData.player2rounds, ResultData.playerWinner });
+        Assert.True(end.popUp.activeSelf);
+        Assert.False(shower.input.activeSelf);
+        Assert.Equal(new[] { "YOU WIN", "+40", "+20", "+20", "+2", "Common Chest" }, new[] { end.result, end.pxText, end.rankText, end.coinsText, end.hardCoinsText, end.packText }.Select(t => t.text));
+        Assert.Equal(new[] { true, true, false }, end.stars.Select(t => t.isOn));
+        Assert.Equal(new[] { "resourcePx", "resourceRank", "resourceCoins", "resourceHardCoins", "resourcePack" }, Shown());
+        Assert.Equal(new[] { 20, 2, 20, 40, 2 }, new[] { GuiManager.coins, GuiManager.hardCoins, GuiManager.rank, GuiManager.playerPx, GloryRewardManager.instance.gloryPoints });
+        Assert.Equal("PackCommon", SlotManager.slotList[0].boosterPackInfoId);
+        IScore[] scores = null;
+        GameServices.LoadScores("Rank", 1, 10, TimeScope.Today, UserScope.Global, (name, s) => scores = s);
+        Assert.Equal(20, scores.Single(x => x.userID == "Kim").value);
+
+        Tap(afterBattle.GetComponentInChildren<Button>());
+        Assert.False(afterBattle.activeSelf);
+        Assert.False(shower.endPanel.activeSelf);
+        Assert.True(UFE.mainMenuScreen.activeSelf);
+
+        Fight(1, 1);
+        Assert.Equal(new[] { "resourcePx", "resourceRank", "resourceCoins", "resourceHardCoins", "resourcePack", "extraCoinsText" }, Shown());
+        Assert.Equal("+50", end.extraCoinsText.text);
+        Assert.Equal(Color.grey, end.packIcon.color);
+        Assert.Equal(new[] { 100, 2, 40 }, new[] { GuiManager.coins, GuiManager.playerLevel, GuiManager.playerPx });
+    }
+
+    [Fact]
+    public void ALostMatchLowersTheRankToNoLessThanZeroAndRewardsFollowTheMode()
+    {
+        BuildMatchEnd();
+        GuiManager.rank = 4;
+        Fight(2, 2);
+        Assert.Equal("YOU LOSE", end.result.text);
+        Assert.Contains(end.advice.text, end.advices);
+        Assert.Equal(new[] { "resourceRank", "advice" }, Shown());
+        Assert.Equal("-15", end.rankText.text);
+        Assert.Equal(0, GuiManager.rank);
+        Assert.All(end.stars, t => Assert.False(t.isOn));
+
+        GuiManager.currentGameMode = GuiManager.GameModes.QuickRace;
+        GuiManager.EndGame(3);
+        Assert.Equal(new[] { 0, 0, 0, 2, 0 }, new[] { GuiManager.coins, GuiManager.hardCoins, GuiManager.rank, GuiManager.playerLevel, GuiManager.playerPx });
+        GuiManager.playerPx += 143 + 241 + 5;
+        Assert.Equal(new[] { 4, 5 }, new[] { GuiManager.playerLevel, GuiManager.playerPx });
+
+        Time.timeScale = 0;
+        new GameObject("Pause").AddComponent<InGameButtons>().BackMenu();
+        Assert.Equal(1, Time.timeScale);
+        Time.timeScale = 0;
+        Tap(end.button);
+        Assert.Equal(1, Time.timeScale);
+        Host.Step();
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+        Assert.True(end == null);
     }
 }
