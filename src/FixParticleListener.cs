@@ -38,7 +38,7 @@ public class FixParticleListener : MonoBehaviour
                 }              
             }
                 
-            if (transform.parent.name == "Player2" && rightHandParticleEffect != null || leftHandParticleEffect != null)
+            if (transform.parent.name == "Player2" && (rightHandParticleEffect != null || leftHandParticleEffect != null))
             {
                 leftHandParticleEffect.SetActive(false);
                 rightHandParticleEffect.SetActive(false);
@@ -60,7 +60,7 @@ public class FixParticleListener : MonoBehaviour
             }
                 
 
-            if (transform.parent.name == "Player1" && rightHandParticleEffect != null || leftHandParticleEffect != null)
+            if (transform.parent.name == "Player1" && (rightHandParticleEffect != null || leftHandParticleEffect != null))
             {
                 leftHandParticleEffect.SetActive(false);
                 rightHandParticleEffect.SetActive(false);

@@ -18,8 +18,10 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string nameR;
         internal bool destroyed;
+
+        public virtual string name { get { return nameR; } set { nameR = value; } }
 
         // As in Unity, a destroyed object compares equal to null.
         public static bool operator ==(Object a, Object b)
@@ -211,6 +213,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
