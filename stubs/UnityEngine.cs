@@ -35,7 +35,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object other) { return ReferenceEquals(this, other); }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-        public override string ToString() { return name; }
 
         public static T FindObjectOfType<T>() where T : Object
         {
@@ -127,8 +126,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf { get; internal set; } = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -215,7 +212,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
@@ -238,7 +234,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return enabledR && gameObject.activeInHierarchy; } }
+        internal bool isActiveAndEnabled { get { return enabledR && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -295,7 +291,6 @@ namespace UnityEngine
             Host.Refresh(gameObject);
         }
 
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
@@ -533,7 +528,7 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get; internal set; }
+        internal static int frameCount { get; set; }
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
@@ -574,8 +569,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
-        public static void InitState(int seed) { random = new System.Random(seed); }
+        static readonly System.Random random = new System.Random();
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
@@ -658,7 +652,6 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
         public override bool Equals(object o) { return o is Vector3 v && v == this; }
         public override int GetHashCode() { return HashCode.Combine(x, y, z); }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     /// <summary>A rotation kept as its Euler angles, which is all the scripts read or write.</summary>
