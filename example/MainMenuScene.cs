@@ -81,15 +81,15 @@ public class MainMenuScene
     GameObject BuildMainMenu()
     {
         GameObject menu = Scene.Obj("MainMenu", canvas, false);
-        coins = Scene.Add<CoinsSetter>("Coins", menu, typeof(Text)).GetComponent<Text>();
-        orbs = Scene.Add<HardCoinsSetter>("Orbs", menu, typeof(Text)).GetComponent<Text>();
-        level = Scene.Add<PlayerLevelSetter>("Level", menu, typeof(Text)).GetComponent<Text>();
-        px = Scene.Add<PlayerPxSetter>("Px", menu, typeof(Text)).GetComponent<Text>();
+        coins = Scene.Label<CoinsSetter>("Coins", menu);
+        orbs = Scene.Label<HardCoinsSetter>("Orbs", menu);
+        level = Scene.Label<PlayerLevelSetter>("Level", menu);
+        px = Scene.Label<PlayerPxSetter>("Px", menu);
         pxBar = Scene.Add<PlayerPxBarSetter>("PxBar", menu, typeof(Image)).GetComponent<Image>();
-        rank = Scene.Add<RankSetter>("Rank", menu, typeof(Text)).GetComponent<Text>();
-        playerName = Scene.Add<PlayerNameSetter>("Name", menu, typeof(Text)).GetComponent<Text>();
-        team = Scene.Add<PlayerTeamSetter>("Team", menu, typeof(Text)).GetComponent<Text>();
-        stageRank = Scene.Add<CurrentStageRankSetter>("StageRank", menu, typeof(Text)).GetComponent<Text>();
+        rank = Scene.Label<RankSetter>("Rank", menu);
+        playerName = Scene.Label<PlayerNameSetter>("Name", menu);
+        team = Scene.Label<PlayerTeamSetter>("Team", menu);
+        stageRank = Scene.Label<CurrentStageRankSetter>("StageRank", menu);
         avatar = Scene.Add<AvatarSetter>("Avatar", menu, typeof(RawImage)).GetComponent<RawImage>();
 
         StageSetter stage = Scene.Add<StageSetter>("Championship", menu);

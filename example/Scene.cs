@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The host's way of building a scene: objects are made under an inactive root, their components
@@ -24,5 +25,11 @@ public static class Scene
         GameObject go = Obj(name, parent);
         foreach (System.Type type in before) go.AddComponent(type);
         return go.AddComponent<T>();
+    }
+
+    /// <summary>A child label: a Text, filled by the component T beside it.</summary>
+    public static Text Label<T>(string name, GameObject parent) where T : Component
+    {
+        return Add<T>(name, parent, typeof(Text)).GetComponent<Text>();
     }
 }

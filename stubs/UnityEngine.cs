@@ -281,7 +281,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent { get { return parentR; } set { SetParent(value); } }
+        public Transform parent { get { return parentR; } }
 
         public void SetParent(Transform newParent)
         {
@@ -688,7 +688,7 @@ namespace UnityEngine
     {
         public bool enabled = true;
         Material materialR;
-        public Material material { get { return materialR ?? (materialR = new Material()); } set { materialR = value; } }
+        public Material material { get { return materialR ?? (materialR = new Material()); } }
     }
 
     public class AudioSource : Behaviour

@@ -205,8 +205,7 @@ public class ChestTests : GameTest
     {
         Host.Reset();
         if (lastClaim != DateTime.MinValue) SerializationManager.SaveFile("lastDailyClaim", lastClaim);
-        root = Scene.Obj("Scene");
-        root.AddComponent<AnalyticsManager>();
+        Launch();
         DailyRewardManager manager = root.AddComponent<DailyRewardManager>();
         manager.days = 4;
         manager.dailyRewardPanel = Scene.Obj("DailyPanel", root, false);

@@ -88,7 +88,7 @@ public class FighterTests : GameTest
         Assert.Equal(new[] { "ItemInfoGale" }, AlertManager.lastUnlockedBoxer);
 
         Host.Reset();
-        root = Scene.Obj("Scene");
+        Launch();
         BuildCarousel();
         Play();
         Assert.True(alert.alertUpgradeBar.activeSelf);

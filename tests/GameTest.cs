@@ -29,7 +29,12 @@ public abstract class GameTest : IDisposable
         GameServices.SignIn(null, null);
         InAppPurchasing.SetPaidForTest(null);
         Notifications.CancelAllPendingLocalNotifications();
+        Launch();
+    }
 
+    /// <summary>A new scene with the managers the game reaches; call after Host.Reset to relaunch.</summary>
+    protected void Launch()
+    {
         root = Scene.Obj("Scene");
         GameObject managers = Scene.Obj("Managers", root);
         managers.AddComponent<AnalyticsManager>();
@@ -47,11 +52,6 @@ public abstract class GameTest : IDisposable
     {
         root.SetActive(true);
         Host.Step();
-    }
-
-    protected static Text Label<T>(string name, GameObject parent) where T : Component
-    {
-        return Scene.Add<T>(name, parent, typeof(Text)).GetComponent<Text>();
     }
 
     protected static Button Tap(Button button)

@@ -51,7 +51,7 @@ public class ProfileTests : GameTest
         var picture = new Texture2D();
         GameServices.SignIn("Kim", picture);
         MainMenuScene s = MainMenuScene.Build();
-        Text rival = Label<OnlinePlayerNameSetter>("Player2", s.mainMenu);
+        Text rival = Scene.Label<OnlinePlayerNameSetter>("Player2", s.mainMenu);
         rival.GetComponent<OnlinePlayerNameSetter>().player = 2;
         RivalNameManager.currentName = "Zimes";
         s.Activate();
@@ -86,7 +86,7 @@ public class ProfileTests : GameTest
         field.nameInput = Scene.Add<InputField>("Input", field.popUp);
         field.button = Scene.Add<Button>("Ok", field.popUp);
         field.buttonPanel = Scene.Add<Button>("Panel", field.popUp);
-        Text shown = Label<PlayerNameSetter>("Name", root);
+        Text shown = Scene.Label<PlayerNameSetter>("Name", root);
         Play();
         Assert.True(field.popUp.activeSelf);
 

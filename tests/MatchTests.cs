@@ -73,7 +73,7 @@ public class MatchTests : GameTest
         Assert.Equal("Temple", SceneManager.GetActiveScene().name);
         Assert.True(quick == null);
 
-        root = Scene.Obj("Scene");
+        Launch();
         BuildStages();
         Play();
         Assert.False(newStage.newStagePanel.activeSelf);

@@ -43,7 +43,7 @@ public class ShopTests : GameTest
         buy.bar = Scene.Add<Image>("Bar", buy.popUp);
         buy.buttonBuyAll = Scene.Add<Button>("BuyAll", buy.popUp, typeof(Image));
         buy.buttonBuyOne = Scene.Add<Button>("BuyOne", buy.popUp, typeof(Image));
-        timer = Scene.Add<ShopTimerSetter>("Timer", root, typeof(Text)).GetComponent<Text>();
+        timer = Scene.Label<ShopTimerSetter>("Timer", root);
         timer.GetComponent<ShopTimerSetter>().clock = clock;
     }
 
@@ -85,7 +85,7 @@ public class ShopTests : GameTest
         Assert.True(coinsPanel.activeSelf);
 
         Host.Reset();
-        root = Scene.Obj("Scene");
+        Launch();
         BuildShop();
         Play();
         Assert.Equal(0, shop.items[0].currentStock);
@@ -120,7 +120,7 @@ public class ShopTests : GameTest
         energy.amountLab = Scene.Add<Text>("Amount", energy.gameObject);
         energy.priceLab = Scene.Add<Text>("Price", energy.gameObject);
         energy.iconImg = Scene.Add<Image>("Icon", energy.gameObject);
-        Text energyLabel = Label<EnergySetter>("EnergyLabel", root);
+        Text energyLabel = Scene.Label<EnergySetter>("EnergyLabel", root);
         Play();
         Assert.Equal(new[] { "30", "+5", "10", "0" }, new[] { chest.priceLab, energy.amountLab, energy.priceLab, energyLabel }.Select(t => t.text));
         Assert.Equal(Color.red, chest.priceLab.color);

@@ -60,7 +60,7 @@ public class ToolTests : GameTest
         Image image = Scene.Add<Image>("Image", root);
         Image imageCopy = Scene.Add<SyncImage>("ImageCopy", root, typeof(Image)).GetComponent<Image>();
         imageCopy.GetComponent<SyncImage>().target = image;
-        Text textCopy = Scene.Add<SyncText>("TextCopy", root, typeof(Text)).GetComponent<Text>();
+        Text textCopy = Scene.Label<SyncText>("TextCopy", root);
         textCopy.GetComponent<SyncText>().target = image;
         ScrollRect scroll = Scene.Add<ScrollRect>("Scroll", root);
         scroll.verticalScrollbar = Scene.Add<Scrollbar>("Bar", root);
