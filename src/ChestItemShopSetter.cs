@@ -16,13 +16,12 @@ public class ChestItemShopSetter : MonoBehaviour {
 
 	void OnEnable () {
 		SetSkin ();
-		// Coin changes refresh the colour of the hard-coin price, which assumes OnChangeCoins also
-		// covers hard coins.
-		GuiManager.OnChangeCoins += SetSkin;
+		// Hard coin changes refresh the colour of the hard-coin price.
+		GuiManager.OnChangeHardCoins += SetSkin;
 	}
 
 	void OnDisable () {
-		 GuiManager.OnChangeCoins -= SetSkin;
+		 GuiManager.OnChangeHardCoins -= SetSkin;
 	}
 
 	void SetSkin () {

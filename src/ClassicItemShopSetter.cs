@@ -21,11 +21,11 @@ public class ClassicItemShopSetter : MonoBehaviour {
 
 	void OnEnable () {
 		SetSkin ();
-		GuiManager.OnChangeCoins += SetSkin;
+		GuiManager.OnChangeHardCoins += SetSkin;
 	}
 
 	void OnDisable () {
-		 GuiManager.OnChangeCoins -= SetSkin;
+		 GuiManager.OnChangeHardCoins -= SetSkin;
 	}
 
 	void SetSkin () {

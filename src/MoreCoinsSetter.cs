@@ -33,12 +33,12 @@ public class MoreCoinsSetter : MonoBehaviour
     void OnEnable()
     {
         SetSkin();
-        GuiManager.OnChangeCoins += SetSkin;
+        GuiManager.OnChangeHardCoins += SetSkin;
         Adman.OnGetReward += GetReward;
     }
     void OnDisable()
     {
-        GuiManager.OnChangeCoins -= SetSkin;
+        GuiManager.OnChangeHardCoins -= SetSkin;
         Adman.OnGetReward -= GetReward;
     }
 
@@ -46,7 +46,7 @@ public class MoreCoinsSetter : MonoBehaviour
     void SetSkin()
     {
         watchAmountText.text = watchAmount.ToString();
-        // Ad readiness is read only on enable and when coins change, so the button art can be
+        // Ad readiness is read only on enable and when hard coins change, so the button art can be
         // stale.
         watchButton.sprite = Resources.Load<Sprite>("UIReferences/" +
             (Adman.instance.CheckRewardedAdIsReady() ?

@@ -32,12 +32,12 @@ public class MoreHardCoinsSetter : MonoBehaviour
     void OnEnable()
     {
         SetSkin();
-        GuiManager.OnChangeHardCoins += SetSkin;
+        GuiManager.OnChangeCoins += SetSkin;
         Adman.OnGetReward += GetReward;
     }
     void OnDisable()
     {
-        GuiManager.OnChangeHardCoins -= SetSkin;
+        GuiManager.OnChangeCoins -= SetSkin;
         Adman.OnGetReward -= GetReward;
     }
 
@@ -50,7 +50,7 @@ public class MoreHardCoinsSetter : MonoBehaviour
             "ButtonGood" :
             "ButtonBad"));
         changeAmountText.text = changeAmount.ToString();
-        // Button art depends on coins but refreshes only on the hard coins change event.
+        // Button art depends on coins and refreshes on the coins change event.
         changeButton.sprite = Resources.Load<Sprite>("UIReferences/" +
             (GuiManager.coins >= changePrice ?
             "ButtonGood" :

@@ -96,6 +96,7 @@ public class QuickStageSetter : MonoBehaviour
 
     private void GameSetup()
     {
+        GuiManager.currentGameMode = GuiManager.GameModes.QuickRace;
         loadingPanel.SetActive(true);
     }
 }

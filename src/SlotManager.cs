@@ -152,7 +152,8 @@ public class SlotManager : MonoBehaviour {
         finished = false;
         GetReward ();
         boosterPackInfoId = "none";
-        slotWorking = "none";
+        if (IsWorking ())
+            slotWorking = "none";
         StateSetter ();
         NotificationsManager.CancelNotification(slotId);
     }

@@ -78,7 +78,7 @@ public class SlotPopUpSetter : MonoBehaviour
 
         title.text = pack.packName;
 
-        if (slot.slotState == SlotManager.slotStates.Start)
+        if (slot.slotState == SlotManager.slotStates.Start || slot.slotState == SlotManager.slotStates.Locked)
         {
             // Builds the duration from non-zero parts: 1h, 0 mins and 30 secs gives "1h30secs". An
             // all-zero duration gives an empty string.

@@ -95,19 +95,22 @@ public class ChestTests : GameTest
         Tap(slots[0].buttons[0]);
         Assert.True(popUp.openNowButton.transform.parent.gameObject.activeSelf);
         Assert.False(popUp.actionButton.gameObject.activeSelf);
+        Host.Step();
+        Tap(slots[1].buttons[0]);
+        Assert.Equal("1h", popUp.timeText.text);
 
         Thread.Sleep(1100);
         Host.Step();
         Assert.Equal(new[] { "Claim", "Start", "Empty" }, Skins());
+        Tap(slots[1].buttons[0]);
+        Tap(popUp.actionButton);
         Tap(slots[0].buttons[0]);
         Assert.Equal("Open", popUp.actionButton.GetComponentInChildren<Text>().text);
         Tap(popUp.actionButton);
         Assert.Equal(new[] { 10, 2, 3 }, new[] { GuiManager.coins, GuiManager.hardCoins, Item("Ember").cards[0].amount });
-        Assert.Equal(new[] { "Empty", "Start", "Empty" }, Skins());
-        Assert.Empty(Pending());
+        Assert.Equal(new[] { "Empty", "Working", "Empty" }, Skins());
+        Assert.Single(Pending());
 
-        Tap(slots[1].buttons[0]);
-        Tap(popUp.actionButton);
         Tap(slots[1].buttons[0]);
         Host.Step();
         Assert.Equal("4", popUp.openNowPrice.text);

@@ -69,6 +69,7 @@ public class MatchTests : GameTest
         Assert.Equal("Temple", quick.stageName.text);
         Tap(quick.stageButton);
         Assert.True(quick.loadingPanel.activeSelf);
+        Assert.Equal(GuiManager.GameModes.QuickRace, GuiManager.currentGameMode);
         Host.Step();
         Assert.Equal("Temple", SceneManager.GetActiveScene().name);
         Assert.True(quick == null);

@@ -128,6 +128,7 @@ public class ShopTests : GameTest
         Assert.True(orbsPanel.activeSelf);
 
         GuiManager.hardCoins = 45;
+        Assert.Equal(new[] { Color.white, Color.white }, new[] { chest.priceLab.color, energy.priceLab.color });
         Tap(chest.GetComponent<Button>());
         Assert.InRange(GuiManager.hardCoins, 16, 17);
         Assert.InRange(GuiManager.coins, 50, 119);
@@ -148,6 +149,7 @@ public class ShopTests : GameTest
         Assert.Equal(new[] { 5, 5 }, new[] { GuiManager.hardCoins, EnergySetter.energyAmount });
         Assert.Equal("You have obtained 5 energy recharge", msg.text);
         Assert.Equal("5", energyLabel.text);
+        Assert.Equal(Color.red, energy.priceLab.color);
         orbsPanel.SetActive(false);
         Tap(energy.GetComponent<Button>());
         Assert.True(orbsPanel.activeSelf);
@@ -166,7 +168,9 @@ public class ShopTests : GameTest
         Assert.Equal("Congratulations, you have obtained 100 COINS.", msg.text);
         Tap(coins.changeButton.GetComponent<Button>());
         Assert.Equal(100, GuiManager.coins);
+        Assert.Same(Art("ButtonBad"), coins.changeButton.sprite);
         GuiManager.hardCoins = 5;
+        Assert.Same(Art("ButtonGood"), coins.changeButton.sprite);
         Tap(coins.changeButton.GetComponent<Button>());
         Assert.Equal(new[] { 600, 0 }, new[] { GuiManager.coins, GuiManager.hardCoins });
 
@@ -179,6 +183,7 @@ public class ShopTests : GameTest
         Tap(orbs.changeButton.GetComponent<Button>());
         Assert.Equal(new[] { 595, 600 }, new[] { GuiManager.coins, GuiManager.hardCoins });
         GuiManager.coins = 4;
+        Assert.Same(Art("ButtonBad"), orbs.changeButton.sprite);
         Tap(orbs.changeButton.GetComponent<Button>());
         Assert.Equal(new[] { 4, 600 }, new[] { GuiManager.coins, GuiManager.hardCoins });
     }
