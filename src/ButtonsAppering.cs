@@ -26,6 +26,12 @@ public class ButtonsAppering : MonoBehaviour
         UFE.OnGameEnds += GameEnds;
     }
 
+    private void OnDisable()
+    {
+        UFE.OnGameBegin -= GameBegin;
+        UFE.OnGameEnds -= GameEnds;
+    }
+
     private void GameEnds(CharacterInfo winner, CharacterInfo loser)
     {
         engage = false;

@@ -7,6 +7,7 @@ public class CustomAnchor : MonoBehaviour {
 	//horizontal and vertical position of reference RectTransform will determine the position of this gameObject
 
 	RectTransform currentRT;
+	Vector2 baseSize;
 
 	[Header("Position")]
 	public RectTransform positionReference;
@@ -19,6 +20,7 @@ public class CustomAnchor : MonoBehaviour {
 
 	void Awake(){
 		currentRT = gameObject.GetComponent<RectTransform> ();
+		baseSize = currentRT.sizeDelta;
 	}
 
 
@@ -30,10 +32,10 @@ public class CustomAnchor : MonoBehaviour {
 			currentRT.position = positionReference.position;
 		}
 
-		// With no reference, the factor applies to this rect's own size again every frame: 100
-		// wide at 0.5 becomes 50, then 25.
-		float finalWidth = widthReference != null ? widthReference.sizeDelta.x * widthFactor : currentRT.sizeDelta.x * widthFactor;
-		float finalHeight = heightReference != null ? heightReference.sizeDelta.y * heightFactor : currentRT.sizeDelta.y * heightFactor;
+		// With no reference, the factor applies to this rect's size at Awake: 100 wide at 0.5
+		// stays 50.
+		float finalWidth = widthReference != null ? widthReference.sizeDelta.x * widthFactor : baseSize.x * widthFactor;
+		float finalHeight = heightReference != null ? heightReference.sizeDelta.y * heightFactor : baseSize.y * heightFactor;
 
 		currentRT.sizeDelta = new Vector2 (finalWidth, finalHeight);
 

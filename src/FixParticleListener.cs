@@ -40,8 +40,8 @@ public class FixParticleListener : MonoBehaviour
                 
             if (transform.parent.name == "Player2" && (rightHandParticleEffect != null || leftHandParticleEffect != null))
             {
-                leftHandParticleEffect.SetActive(false);
-                rightHandParticleEffect.SetActive(false);
+                if (leftHandParticleEffect != null) leftHandParticleEffect.SetActive(false);
+                if (rightHandParticleEffect != null) rightHandParticleEffect.SetActive(false);
             }   
         }
         else
@@ -62,8 +62,8 @@ public class FixParticleListener : MonoBehaviour
 
             if (transform.parent.name == "Player1" && (rightHandParticleEffect != null || leftHandParticleEffect != null))
             {
-                leftHandParticleEffect.SetActive(false);
-                rightHandParticleEffect.SetActive(false);
+                if (leftHandParticleEffect != null) leftHandParticleEffect.SetActive(false);
+                if (rightHandParticleEffect != null) rightHandParticleEffect.SetActive(false);
             }
         }
             

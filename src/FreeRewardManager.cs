@@ -17,7 +17,7 @@ public class FreeRewardManager : MonoBehaviour {
         get {
             if (instanceR == null) {
                 instanceR = FindObjectOfType<FreeRewardManager>();
-                instanceR.GetClock();
+                if (instanceR != null) instanceR.GetClock();
             }
             return instanceR;
         }

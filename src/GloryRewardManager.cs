@@ -14,7 +14,7 @@ public class GloryRewardManager : MonoBehaviour {
         get {
             if (instanceR == null) {
                 instanceR = FindObjectOfType<GloryRewardManager>();
-                instanceR.GetClock();
+                if (instanceR != null) instanceR.GetClock();
             }
             return instanceR;
         }

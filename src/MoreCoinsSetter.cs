@@ -60,17 +60,20 @@ public class MoreCoinsSetter : MonoBehaviour
         changeButtonText.text = changePrice.ToString();
     }
 
+    private bool active = false;
     void WatchButton()
     {
         if (!Adman.instance.CheckRewardedAdIsReady()) return;
 
+        active = true;
         Adman.instance.ShowRewardedAd();
         AnalyticsManager.instance.SendEvent("VideoReward", "GetCoins", string.Empty, -1);
     }
     void GetReward()
     {
-        // Runs on every Adman reward while this panel is enabled, with no flag tying it to this
-        // panel's own ad request.
+        // Adman rewards are shared by every screen, so only this panel's own ad pays out.
+        if (!active) return;
+        active = false;
         GuiManager.coins += watchAmount;
         MsgManager.SendMsg("Congratulations, you have obtained " + watchAmount + " COINS.");
     }

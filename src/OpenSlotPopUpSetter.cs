@@ -62,6 +62,8 @@ public class OpenSlotPopUpSetter : MonoBehaviour
         {
             cs.gameObject.SetActive(false);
         }
+        cardCoins.SetActive(false);
+        cardHardCoins.SetActive(false);
 
         // Needs at least as many cardSetters as content.cards.
         for(int i = 0; i < content.cards.Count; i++)

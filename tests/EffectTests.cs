@@ -109,6 +109,9 @@ public class EffectTests : GameTest
         Assert.True(trails.weaponTrail.All(t => t.gameObject.activeSelf));
         trails.DisableWeaponTrail();
         Assert.False(container.activeSelf);
+        particles.rightHandParticleEffect = null;
+        UFE.FireHit(UFE.GetPlayer1());
+        Assert.False(particles.leftHandParticleEffect.activeSelf);
     }
 
     [Fact]

@@ -163,6 +163,8 @@ public class ShopTests : GameTest
         MoreHardCoinsSetter orbs = Exchange<MoreHardCoinsSetter>("MoreOrbs");
         orbs.gameObject.SetActive(false);
         Play();
+        Adman.instance.ShowRewardedAd();
+        Assert.Equal(0, GuiManager.coins);
         Tap(coins.watchButton.GetComponent<Button>());
         Assert.Equal(100, GuiManager.coins);
         Assert.Equal("Congratulations, you have obtained 100 COINS.", msg.text);
@@ -177,6 +179,8 @@ public class ShopTests : GameTest
         coins.gameObject.SetActive(false);
         orbs.gameObject.SetActive(true);
         Host.Step();
+        Adman.instance.ShowRewardedAd();
+        Assert.Equal(0, GuiManager.hardCoins);
         Tap(orbs.watchButton.GetComponent<Button>());
         Assert.Equal(100, GuiManager.hardCoins);
         Assert.Equal("Congratulations, you have obtained 100 ORBS.", msg.text);

@@ -87,7 +87,7 @@ public class ToolTests : GameTest
         Assert.Equal(new Vector3(5, 6, 0), anchored.position);
         Assert.Equal((50f, 20f), (anchored.sizeDelta.x, anchored.sizeDelta.y));
         Host.Step();
-        Assert.Equal(10f, anchored.sizeDelta.y);
+        Assert.Equal(20f, anchored.sizeDelta.y);
         Assert.Equal(360 - 2 * 1.01f * 0.1f * 10 * 2, spinner.transform.localEulerAngles.y, 3);
         drag.OnDown();
         ControlFreak2.CF2Input.mousePosition = new Vector3(10, 0, 0);
